@@ -113,12 +113,12 @@ namespace UnityEngine {
 						f.SetValue(to, f.GetValue(c));
 			}
 			quiet--;
-			if (Live(copy))
+			if (copy.activeSelf && Live(copy))
 				foreach (var c in copy.components.ToArray()) Wake(c);
 			return copy;
 		}
 
-		internal static bool Live(GameObject go) { return quiet == 0 && !go.prefab && go.activeSelf && !go.destroyed; }
+		internal static bool Live(GameObject go) { return quiet == 0 && !go.prefab && !go.destroyed; }
 
 		internal static void Wake(Component c) {
 			if (!(c is MonoBehaviour mb) || mb.destroyed) return;

@@ -53,7 +53,7 @@ namespace UnityEngine {
 			var c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			components.Add(c);
-			if (Host.Live(this)) Host.Wake(c);
+			if (activeSelf && Host.Live(this)) Host.Wake(c);
 			return c;
 		}
 

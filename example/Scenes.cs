@@ -11,6 +11,9 @@ public static class Scenes {
 		snowball.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
 		snowball.AddComponent<SnowballThrow>();
 		var characters = new[] { Character("Penguin", snowball), Character("Snowman", snowball) };
+		var ghost = Host.Prefab("Ghost", "Enemy");
+		ghost.AddComponent<BoxCollider2D>().isTrigger = true;
+		ghost.AddComponent<GhostFollow>();
 		var enemy = Host.Prefab("Enemy", "Enemy");
 		enemy.AddComponent<Rigidbody2D>();
 		enemy.AddComponent<BoxCollider2D>();
@@ -52,6 +55,18 @@ public static class Scenes {
 			Ground("ExitGround", 66, -36, 12);
 			Door("Exit", 66, -35);
 		});
+		Host.AddScene("BottomRightScene", () => {
+			Level(0, 5, 60);
+			var boss = Make("Boss", 30, 0, "Boss");
+			var box = boss.AddComponent<BoxCollider2D>();
+			box.size = new Vector2(16, 16);
+			box.isTrigger = true;
+			boss.AddComponent<SpriteRenderer>();
+			boss.AddComponent<GhostCircle>();
+			Host.Set(boss.AddComponent<SpawnGhosts>(), "ghost", ghost);
+			Host.Set(Make("LevelHandler", 0, 5).AddComponent<LevelHandler>(), "door", Door("Exit", 3, 5));
+		});
+		Host.AddScene("EndScene", () => Level(0, 5, 20));
 		Host.AddScene("TopLeftScene", () => {
 			Level(0, -65, 40);
 			Spawner(enemy, -65);

@@ -34,11 +34,10 @@ public class GhostCircle : MonoBehaviour {
         handleColor();
 
         deltaDeg = handleDeltaDeg();
-        // Angle step per physics tick; it is passed to Mathf.Cos and Mathf.Sin, which take
-        // radians.
+        // Angle step per physics tick, in degrees; Mathf.Cos and Mathf.Sin take radians.
         steps = 360f / deltaDeg * Time.deltaTime;
-        xPosition = radius * Mathf.Cos(degrees);
-        yPosition = radius * Mathf.Sin(degrees);
+        xPosition = radius * Mathf.Cos(degrees * Mathf.Deg2Rad);
+        yPosition = radius * Mathf.Sin(degrees * Mathf.Deg2Rad);
 
         // Flips the sprite depending on which half of the circle the ghost is in.
         if(xPosition < 0) {

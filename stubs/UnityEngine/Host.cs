@@ -160,6 +160,7 @@ namespace UnityEngine {
 		// Plain 2D physics: gravity and velocity move each body, then contacts are found and sent.
 		static void Physics() {
 			var colliders = new List<Collider2D>();
+			var onBody = new List<bool>();
 			foreach (var go in objects.ToArray()) {
 				if (!go.activeSelf) continue;
 				var body = go.GetComponent<Rigidbody2D>();
@@ -167,14 +168,18 @@ namespace UnityEngine {
 					body.velocity = new Vector2(body.velocity.x, body.velocity.y - 9.81f * body.gravityScale * Time.deltaTime);
 					go.transform.position += new Vector3(body.velocity.x, body.velocity.y, 0) * Time.deltaTime;
 				}
-				foreach (var c in go.components)
-					if (c is Collider2D col) colliders.Add(col);
+				foreach (var c in go.components) {
+					if (c is Collider2D col) {
+						colliders.Add(col);
+						onBody.Add(body != null);
+					}
+				}
 			}
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider2D a = colliders[i], b = colliders[j];
-					if (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null) continue;
+					if (!onBody[i] && !onBody[j]) continue;
 					if (!a.isTrigger && !b.isTrigger && !Land(a, b)) Land(b, a);
 					if (Touch(a, b)) now.Add((a, b));
 				}

@@ -55,6 +55,11 @@ public static class Scenes {
 			Ground("ExitGround", 66, -36, 12);
 			Door("Exit", 66, -35);
 		});
+		Host.AddScene("TopLeftScene", () => {
+			Level(0, -65, 40);
+			Spawner(enemy, -65);
+			Host.Set(Make("LevelHandler", 0, -65).AddComponent<LevelHandler>(), "door", Door("Exit", -10, -65));
+		});
 		Host.AddScene("BottomRightScene", () => {
 			Level(0, 5, 60);
 			var boss = Make("Boss", 30, 0, "Boss");
@@ -67,11 +72,6 @@ public static class Scenes {
 			Host.Set(Make("LevelHandler", 0, 5).AddComponent<LevelHandler>(), "door", Door("Exit", 3, 5));
 		});
 		Host.AddScene("EndScene", () => Level(0, 5, 20));
-		Host.AddScene("TopLeftScene", () => {
-			Level(0, -65, 40);
-			Spawner(enemy, -65);
-			Host.Set(Make("LevelHandler", 0, -65).AddComponent<LevelHandler>(), "door", Door("Exit", -10, -65));
-		});
 	}
 
 	static GameObject Character(string name, GameObject snowball) {
@@ -90,7 +90,7 @@ public static class Scenes {
 	// What every scene but PlayerSelect has: the camera, ground under the player's spot (x, y), and
 	// a LowerBand below.
 	static void Level(float x, float y, float groundWidth) {
-		var camera = Make("Camera", x, y, "MainCamera");
+		var camera = Make("Camera", x, y);
 		camera.transform.position = new Vector3(x, y, -10);
 		camera.AddComponent<CameraFollow>();
 		camera.AddComponent<AudioListener>();

@@ -63,7 +63,7 @@ namespace UnityEngine {
 
 		public static void Step() {
 			if (pending != null) Load();
-			foreach (var mb in Behaviours()) {
+			foreach (var mb in Object.FindObjectsOfType<MonoBehaviour>()) {
 				if (!mb.started) {
 					mb.started = true;
 					Send(mb, "Start");
@@ -96,8 +96,7 @@ namespace UnityEngine {
 			scenes[activeScene]();
 			quiet--;
 			foreach (var go in objects.GetRange(first, objects.Count - first))
-				if (go.activeSelf && !go.destroyed)
-					foreach (var c in go.components.ToArray()) Wake(c);
+				if (go.activeSelf && !go.destroyed) Wake(go);
 			SceneManager.Loaded(activeScene);
 		}
 
@@ -113,12 +112,15 @@ namespace UnityEngine {
 						f.SetValue(to, f.GetValue(c));
 			}
 			quiet--;
-			if (copy.activeSelf && Live(copy))
-				foreach (var c in copy.components.ToArray()) Wake(c);
+			if (copy.activeSelf && Live(copy)) Wake(copy);
 			return copy;
 		}
 
 		internal static bool Live(GameObject go) { return quiet == 0 && !go.prefab && !go.destroyed; }
+
+		internal static void Wake(GameObject go) {
+			foreach (var c in go.components.ToArray()) Wake(c);
+		}
 
 		internal static void Wake(Component c) {
 			if (!(c is MonoBehaviour mb) || mb.destroyed) return;
@@ -218,18 +220,9 @@ namespace UnityEngine {
 			return true;
 		}
 
-		static List<MonoBehaviour> Behaviours() {
-			var found = new List<MonoBehaviour>();
-			foreach (var go in objects)
-				if (go.activeSelf)
-					foreach (var c in go.components)
-						if (c is MonoBehaviour mb) found.Add(mb);
-			return found;
-		}
-
 		// Callbacks run only on behaviours that are started and still on an active object.
 		static void Call(string method) {
-			foreach (var mb in Behaviours())
+			foreach (var mb in Object.FindObjectsOfType<MonoBehaviour>())
 				if (mb.started && mb.gameObject.activeSelf && !mb.destroyed) Send(mb, method);
 		}
 

@@ -70,7 +70,7 @@ namespace UnityEngine {
 			activeSelf = value;
 			if (!Host.Live(this)) return;
 			if (value) {
-				foreach (var c in components.ToArray()) Host.Wake(c);
+				Host.Wake(this);
 			} else {
 				Host.Disable(this);
 			}

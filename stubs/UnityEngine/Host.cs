@@ -163,7 +163,7 @@ namespace UnityEngine {
 		static void Physics() {
 			var colliders = new List<Collider2D>();
 			var onBody = new List<bool>();
-			foreach (var go in objects.ToArray()) {
+			foreach (var go in objects) {
 				if (!go.activeSelf) continue;
 				var body = go.GetComponent<Rigidbody2D>();
 				if (body != null) {

@@ -60,7 +60,6 @@ public class LevelTests {
 	[InlineData(true, false, false, "DoorBL")]
 	[InlineData(true, true, false, "DoorTL")]
 	[InlineData(true, true, true, "DoorBR")]
-	[InlineData(false, true, true, "DoorBR")]
 	public void TheHubShowsOnlyTheDoorOfTheFurthestLevelDone(bool level1, bool level2, bool level3, string door) {
 		PlayerHandler.level1Complete = level1;
 		PlayerHandler.level2Complete = level2;

@@ -26,7 +26,7 @@ public class EnemySpawner : MonoBehaviour {
     void Start() {
         player = GameObject.FindGameObjectWithTag("Player");
         HandleSpawnerParams();
-        StartCoroutine(SpawnMonsers());
+        StartCoroutine(SpawnMonsters());
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ public class EnemySpawner : MonoBehaviour {
         }
     }
 
-    private IEnumerator SpawnMonsers() {
+    private IEnumerator SpawnMonsters() {
         while (true) {
             // The int overload of Random.Range excludes the max, so with minSecs 3 and maxSecs 7
             // the wait is 3 to 6 whole seconds.

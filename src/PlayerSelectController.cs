@@ -7,8 +7,8 @@ public class PlayerSelectController : MonoBehaviour {
 	public void PlayGame() {
 		// The selected button's name must be a plain integer that indexes the PlayerHandler
 		// players array.
-		int seletedCharIndex = int.Parse (EventSystem.current.currentSelectedGameObject.name);
-		PlayerHandler.instance.CharIndex = seletedCharIndex;
+		int selectedCharIndex = int.Parse (EventSystem.current.currentSelectedGameObject.name);
+		PlayerHandler.instance.CharIndex = selectedCharIndex;
 		SceneManager.LoadScene ("MainScene");
 	}
 }

@@ -7,7 +7,7 @@ public class SnowballThrow : MonoBehaviour {
     public float ballOffset = 2f;
     public float snowballRange = 5f;
 
-    private Vector3 initalLocation;
+    private Vector3 initialLocation;
 
     private GameObject player;
     private SpriteRenderer playerSr;
@@ -30,8 +30,8 @@ public class SnowballThrow : MonoBehaviour {
             snowballBody.velocity = -snowballBody.velocity;                 
         }
 
-        initalLocation = new Vector3(ballOffset, 0, 0) + player.transform.position;
-        transform.position = initalLocation;
+        initialLocation = new Vector3(ballOffset, 0, 0) + player.transform.position;
+        transform.position = initialLocation;
     }
 
     // Update is called once per frame
@@ -42,7 +42,7 @@ public class SnowballThrow : MonoBehaviour {
 
         transform.position += new Vector3(distanceChange, 0, 0);
 
-        if(Mathf.Abs(initalLocation.x - transform.position.x) > snowballRange) {
+        if(Mathf.Abs(initialLocation.x - transform.position.x) > snowballRange) {
             Destroy(gameObject);
         }
     }

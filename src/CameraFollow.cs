@@ -4,10 +4,10 @@ public class CameraFollow : MonoBehaviour {
 
 	Transform player;
 	Vector3 tempPos;
-	AudioListener[] aL;
+	AudioListener[] audioListeners;
 
 	void Awake(){
-		aL = FindObjectsOfType<AudioListener> ();
+		audioListeners = FindObjectsOfType<AudioListener> ();
 	}
 
 	void Start () {
@@ -15,9 +15,9 @@ public class CameraFollow : MonoBehaviour {
 
 		// Only the first AudioListener found is kept; the rest are removed right away so the scene
 		// never runs with more than one listener.
-		for (int i = 0; i < aL.Length; i++) {
+		for (int i = 0; i < audioListeners.Length; i++) {
 			if (i != 0) {
-				DestroyImmediate (aL[i]);
+				DestroyImmediate (audioListeners[i]);
 			}
 		}
 			

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GhostFollow : MonoBehaviour {
 
-    private Vector3 boss;
+    private Vector3 bossPosition;
     private Vector3 currentPos;
 
     private float distance;
@@ -25,16 +25,16 @@ public class GhostFollow : MonoBehaviour {
     private string direction;
 
     void OnEnable() {
-        boss = GameObject.FindGameObjectWithTag("Boss").transform.localPosition;
+        bossPosition = GameObject.FindGameObjectWithTag("Boss").transform.localPosition;
         // Each ghost starts at the boss position read when it is enabled.
-        transform.localPosition = boss;
+        transform.localPosition = bossPosition;
 
-        if(boss.x > 0) {
+        if(bossPosition.x > 0) {
             transform.localScale = new Vector3(-1, 1, 0);
         }
 
         random = Random.Range(0, 2);
-        startPosition = boss;
+        startPosition = bossPosition;
         
         if (random == 0) {
             // Diagonal path through the origin to the mirrored point; the motion below uses y =

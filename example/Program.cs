@@ -37,7 +37,7 @@ public static class Program {
 
 	// Selects the button of that name and clicks it, as PlayerSelect's buttons do.
 	public static void Click(string button) {
-		var selected = Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == button);
+		var selected = Find(button);
 		var controller = Object.FindObjectsOfType<PlayerSelectController>().FirstOrDefault();
 		if (selected == null || controller == null) {
 			Console.WriteLine("no button " + button + " here");
@@ -45,6 +45,11 @@ public static class Program {
 		}
 		EventSystem.current.SetSelectedGameObject(selected.gameObject);
 		controller.PlayGame();
+	}
+
+	// The active object of that name, or null.
+	public static Transform Find(string name) {
+		return Object.FindObjectsOfType<Transform>().FirstOrDefault(t => t.name == name);
 	}
 
 	static void Print() {

@@ -14,12 +14,12 @@ public class BossTests {
 		Game.Reset();
 		PlayerHandler.level1Complete = PlayerHandler.level2Complete = PlayerHandler.level3Complete = true;
 		player = Game.Enter("BottomRightScene");
-		boss = Game.Find("Boss");
+		boss = Program.Find("Boss");
 	}
 
 	[Fact]
 	public void EachSnowballHitTakesOneHealthAndAt0TheBossGoesTheDoorShowsAndLeadsToTheEnd() {
-		Assert.Null(Game.Find("Exit"));
+		Assert.Null(Program.Find("Exit"));
 		PlayerHandler.bossHealth = 2;
 		for (int health = 1; health >= 0; health--) {
 			Host.Press("f");
@@ -32,10 +32,10 @@ public class BossTests {
 		Assert.False(boss);
 		Assert.True(PlayerHandler.level4Complete);
 		Host.Step();
-		player.transform.position = Game.Find("Exit").position;
+		player.transform.position = Program.Find("Exit").position;
 		Host.Run(0.06f);
 		Assert.Equal("EndScene", SceneManager.GetActiveScene().name);
-		Assert.NotNull(Game.Find("Penguin(Clone)"));
+		Assert.NotNull(Program.Find("Penguin(Clone)"));
 	}
 
 	[Fact]

@@ -29,15 +29,10 @@ static class Game {
 		return Object.FindObjectsOfType<Player>()[0];
 	}
 
-	// The active object of that name, or null.
-	public static Transform Find(string name) {
-		return System.Array.Find(Object.FindObjectsOfType<Transform>(), t => t.name == name);
-	}
-
 	// Plays frame by frame, up to 20 seconds, until an object of that name is there.
 	public static Transform WaitFor(string name) {
 		Transform found = null;
-		for (int i = 0; i < 1000 && (found = Find(name)) == null; i++) Host.Step();
+		for (int i = 0; i < 1000 && (found = Program.Find(name)) == null; i++) Host.Step();
 		return found;
 	}
 }

@@ -16,10 +16,10 @@ public class LevelTests {
 	public void ReleasingFAfterLevel2ThrowsASnowballBesideThePlayerThatFliesItsRangeAndGoes() {
 		var player = Game.Enter("MainScene");
 		Program.Play("f");
-		Assert.Null(Game.Find("Snowball(Clone)"));
+		Assert.Null(Program.Find("Snowball(Clone)"));
 		PlayerHandler.level2Complete = true;
 		Program.Play("f");
-		var ball = Game.Find("Snowball(Clone)");
+		var ball = Program.Find("Snowball(Clone)");
 		Assert.Equal(player.transform.position.x + 2, ball.position.x);
 		Host.Run(0.4f);
 		Assert.True(ball.position.x > player.transform.position.x + 5);
@@ -36,7 +36,7 @@ public class LevelTests {
 		Host.Release("left");
 		for (int i = 0; i < 2; i++) {
 			Program.Play("f");
-			var ball = Game.Find("Snowball(Clone)");
+			var ball = Program.Find("Snowball(Clone)");
 			Assert.Equal(player.transform.position.x - 2, ball.position.x);
 			Host.Run(0.2f);
 			Assert.True(ball.position.x < player.transform.position.x - 2);
@@ -75,12 +75,12 @@ public class LevelTests {
 		var timer = Object.FindObjectsOfType<Text>()[0];
 		Host.Run(1);
 		Assert.Equal("9", timer.text);
-		Assert.Null(Game.Find("Exit"));
+		Assert.Null(Program.Find("Exit"));
 		Host.Run(9);
 		Assert.Equal("0", timer.text);
-		Assert.NotNull(Game.Find("Exit"));
+		Assert.NotNull(Program.Find("Exit"));
 		Host.Run(9);
-		Assert.Null(Game.Find("Enemy(Clone)"));
+		Assert.Null(Program.Find("Enemy(Clone)"));
 		player.gameObject.SetActive(true);
 		Program.Play("right");
 		Assert.True(PlayerHandler.level1Complete);
@@ -146,7 +146,7 @@ public class LevelTests {
 	[Fact]
 	public void Level2PlatformsMoveToAndFroWithinTheirWidthGroundsSwapOneAtATimeAndTheExitSetsLevel2Complete() {
 		var player = Game.Enter("BottomLeftScene");
-		Transform right = Game.Find("RightPlatform"), left = Game.Find("LeftPlatform");
+		Transform right = Program.Find("RightPlatform"), left = Program.Find("LeftPlatform");
 		Assert.True(right.position.x > 16 && left.position.x < 34);
 		var xs = new List<float>[] { new List<float>(), new List<float>() };
 		var swaps = new List<int>();
@@ -173,16 +173,16 @@ public class LevelTests {
 	public void Level3CountsSnowballKillsDownFrom9AndThenShowsTheExitBackToTheHub() {
 		PlayerHandler.level2Complete = true;
 		var player = Game.Enter("TopLeftScene");
-		Assert.Null(Game.Find("Exit"));
+		Assert.Null(Program.Find("Exit"));
 		// Beside the left spawn point, facing right: enemies come from the right only.
 		player.transform.position = new Vector3(-14, -65, 0);
 		Program.Play("f");
 		for (int i = 0; i < 200 && PlayerHandler.level3Enemies == 9; i++) Program.Play("f");
 		Assert.Equal(8, PlayerHandler.level3Enemies);
-		Assert.Null(Game.Find("Exit"));
+		Assert.Null(Program.Find("Exit"));
 		for (int i = 0; i < 400 && !PlayerHandler.level3Complete; i++) Program.Play("f");
 		Assert.Equal(0, PlayerHandler.level3Enemies);
-		Assert.NotNull(Game.Find("Exit"));
+		Assert.NotNull(Program.Find("Exit"));
 		Program.Play("right");
 		Assert.Equal("MainScene", Scene());
 	}
